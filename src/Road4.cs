@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Road4 : MonoBehaviour {
+
+    new public Light light;
+
+    void OnCollisionEnter(Collision collision)
+    {
+        light.intensity = 1;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StartInit : MonoBehaviour {
+	void Awake() {
+		CommonData.Initialization ();
+	}
+}

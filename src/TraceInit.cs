@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TraceInit : MonoBehaviour {
+
+    void Awake()
+    {
+        TraceData.Initialization();
+    }
+}
