@@ -10,6 +10,7 @@ public class Lose : MonoBehaviour {
 	}
 
 	public void Retry() {
+		CarController.Play ();
 		Application.LoadLevel ("Garage");
 	}
 }

@@ -132,7 +132,7 @@ public class RaceTests {
 	}
 
 	[Fact]
-	public void ACrashPaysAndSavesRecordsAndRetryLeadsToTheGarage() {
+	public void ACrashPaysAndSavesRecordsAndRetryLeadsToTheGarageAndTheNextRace() {
 		Play.Race(false);
 		Program.Run("GasingDown");
 		Program.Run("frames 1700");
@@ -150,6 +150,13 @@ public class RaceTests {
 		Program.Run("Retry");
 		Assert.Equal("Garage", Engine.scene);
 		Assert.Equal(balance + " 3", Play.Text("TextBalance") + " " + Play.Text("TextCars"));
+		Program.Run("LoadTraceScene");
+		Program.Run("GasingDown");
+		float z = Play.Car.z;
+		Program.Run("frames 200");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Play.Speed > 25 && Play.Car.z > z);
+		Assert.Contains(Engine.objects, o => o.name.EndsWith("-Pr(Clone)"));
 	}
 
 	[Fact]
