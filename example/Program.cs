@@ -128,7 +128,7 @@ public static class Program {
 		Lose lose = _Add<Lose>("PanelLose");
 		_Inactive(lose.gameObject);
 
-		// Top speed, acceleration a frame and steering of each car, in the order of its stat bars.
+		// Top speed, acceleration each 1/60 s and steering of each car, in the order of its stat bars.
 		float[,] values = { { 100, 0.10f, 0.30f }, { 110, 0.11f, 0.35f }, { 130, 0.12f, 0.40f }, { 115, 0.11f, 0.30f }, { 190, 0.16f, 0.60f } };
 		GameObject[] cars = new GameObject[5];
 		for (int i = 0; i < 5; i++) {

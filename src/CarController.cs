@@ -94,7 +94,7 @@ public class CarController : MonoBehaviour {
 
     void _CollectData()
     {
-        CommonCarComponents.Self.Distance += CommonCarComponents.Self.Speed / 500000;
+        CommonCarComponents.Self.Distance += CommonCarComponents.Self.Speed * 60 * Time.deltaTime / 500000;
     }
 
     void _Controll()
@@ -111,7 +111,7 @@ public class CarController : MonoBehaviour {
             {
                 if (CommonCarComponents.Self.Speed / PreventTransports.speedCalculationError < maxSpeed)
                 {
-                    CommonCarComponents.Self.Speed += accelerationSpeed;
+                    CommonCarComponents.Self.Speed += accelerationSpeed * 60 * Time.deltaTime;
                 }
                 if (CommonCarComponents.Self.Speed / PreventTransports.speedCalculationError > maxSpeed)
                 {
@@ -123,7 +123,7 @@ public class CarController : MonoBehaviour {
             {
                 if (CommonCarComponents.Self.Speed / PreventTransports.speedCalculationError > minSpeed)
                 {
-                    CommonCarComponents.Self.Speed -= accelerationSpeed / 5;
+                    CommonCarComponents.Self.Speed -= accelerationSpeed / 5 * 60 * Time.deltaTime;
                 }
                 if (CommonCarComponents.Self.Speed / PreventTransports.speedCalculationError < minSpeed)
                 {
@@ -138,7 +138,7 @@ public class CarController : MonoBehaviour {
     {
         if (CommonCarComponents.Self.BreakDown && CommonCarComponents.Self.Speed / PreventTransports.speedCalculationError > minSpeed)
         {
-            CommonCarComponents.Self.Speed -= accelerationSpeed * 1.5f;
+            CommonCarComponents.Self.Speed -= accelerationSpeed * 1.5f * 60 * Time.deltaTime;
         }
     }
 

@@ -22,7 +22,7 @@ public class GarageInit : MonoBehaviour {
 	private void _RenderUI() {
 		textBalance.text = CommonData.Balance + string.Empty;
 		textCars.text = CommonData.RecordCars + string.Empty;
-		textDistance.text = CommonData.RecordDistance.ToString("#.##");
+		textDistance.text = CommonData.RecordDistance.ToString("0.##");
 		switch (CommonData.SelectedCar) {
 		case 0:
 			progressSpeed.fillAmount = 0.31f;

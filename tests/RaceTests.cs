@@ -45,6 +45,25 @@ public class RaceTests {
 	}
 
 	[Fact]
+	public void SpeedAndDistanceGoByTimeNotFrames() {
+		float[] Drive(int framesASecond) {
+			Play.Race(false);
+			Program.Run("GasingDown");
+			for (int i = 0; i < framesASecond; i++) {
+				Engine.Frame(1f / framesASecond);
+			}
+			Program.Run("BreakingDown");
+			for (int i = 0; i < framesASecond / 2; i++) {
+				Engine.Frame(1f / framesASecond);
+			}
+			return new[] { Play.Speed, CommonCarComponents.Self.Distance };
+		}
+		float[] fast = Drive(60), slow = Drive(20);
+		Assert.InRange(slow[0], fast[0] - 0.5f, fast[0] + 0.5f);
+		Assert.InRange(slow[1], fast[1] * 0.97f, fast[1] * 1.03f);
+	}
+
+	[Fact]
 	public void PedalsSwitchLightsAndSounds() {
 		Play.Race(false);
 		AudioSource gas = Play.Find("SoundGas").GetComponent<AudioSource>();
