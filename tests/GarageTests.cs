@@ -1,6 +1,5 @@
 /*
- * Jobs 1 to 6, the start screen and the garage, played through the host's scenes, and the rules
- * under them.
+ * The start screen and the garage, played through the host's scenes, and the rules under them.
  */
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 /*
- * Jobs 7 to 14, the race, played through the host's Trace scene, and the rules under them. Traffic
+ * The race, played through the host's Trace scene, and the rules under them. Traffic
  * comes at random, so the tests that need none turn its generator off and place vehicles themselves.
  */
 using System.Linq;

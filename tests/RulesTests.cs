@@ -1,6 +1,6 @@
 /*
- * Jobs 15 and 16 and the rules under them that need no scene: saved values by type, first-run
- * seeding, and the ad plug-in's factory.
+ * The rules that need no scene: saved values by type, first-run seeding, and the ad plug-in's
+ * factory.
  */
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
