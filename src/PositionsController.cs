@@ -58,7 +58,7 @@ public class PositionsController : MonoBehaviour {
     void LateUpdate()
     {
         _CorrectCameraPosition();
-        _PointerLingtPosition();
+        _PointerLightPosition();
     }
 
     void _RebuildWorld()
@@ -134,7 +134,7 @@ public class PositionsController : MonoBehaviour {
         cam.transform.position = new Vector3(0.31f, 12, car.transform.position.z - 8);
     }
 
-    void _PointerLingtPosition()
+    void _PointerLightPosition()
     {
         transform.position = new Vector3(-1.387629f, 58.16f, cam.transform.position.z + 31.52f);
     }

@@ -55,8 +55,8 @@ public class TransportGenerator : MonoBehaviour {
             if (forShedule > 97)
             {
                 float xPos = random.Next(-80, 76)/10.0f;
-                int posScreen = random.Next(0, 2);
-                switch (posScreen)
+                int variant = random.Next(0, 2);
+                switch (variant)
                 {
                     case 0:
                         Instantiate(Bus50, new Vector3(xPos, 0.62f, Cam.transform.position.z + 85), Quaternion.identity);
@@ -69,8 +69,8 @@ public class TransportGenerator : MonoBehaviour {
             else if (forShedule > 81)
             {
                 float xPos = random.Next(-81, 79) / 10.0f;
-                int posScreen = random.Next(0, 2);
-                switch (posScreen)
+                int variant = random.Next(0, 2);
+                switch (variant)
                 {
                     case 0:
                         Instantiate(Truck52, new Vector3(xPos, 1.661179f, Cam.transform.position.z + 85), Quaternion.identity);
@@ -83,8 +83,8 @@ public class TransportGenerator : MonoBehaviour {
             else if(forShedule > 65)
             {
                 float xPos = random.Next(-86, 86) / 10.0f;
-                int posScreen = random.Next(0, 3);
-                switch (posScreen)
+                int variant = random.Next(0, 3);
+                switch (variant)
                 {
                     case 0:
                         Instantiate(Pickup53, new Vector3(xPos, 0.9683194f, Cam.transform.position.z + 85), Quaternion.identity);
@@ -100,8 +100,8 @@ public class TransportGenerator : MonoBehaviour {
             else
             {
                 float xPos = random.Next(-84, 84) / 10.0f;
-                int posScreen = random.Next(0, 4);
-                switch (posScreen)
+                int variant = random.Next(0, 4);
+                switch (variant)
                 {
                     case 0:
                         Instantiate(Car60, new Vector3(xPos, 0.77f, Cam.transform.position.z + 85), Quaternion.identity);
