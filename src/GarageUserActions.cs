@@ -97,8 +97,8 @@ public class GarageUserActions : MonoBehaviour {
 	public void Buy() {
 		switch (CommonData.SelectedCar) {
 		case 1:
-			if (CommonData.Balance >= (int)Goods.Car1) {
-				CommonData.Balance -= (int)Goods.Car1;
+			if (CommonData.Balance >= 5100) {
+				CommonData.Balance -= 5100;
 				CommonData.SaveBalance();
 				GarageData.SaveCarBought(CommonData.SelectedCar, true);
 				GarageData.isCarBought[CommonData.SelectedCar] = true;
@@ -106,8 +106,8 @@ public class GarageUserActions : MonoBehaviour {
 			}
 			break;
 		case 2:
-			if (CommonData.Balance >= (int)Goods.Car2) {
-				CommonData.Balance -= (int)Goods.Car2;
+			if (CommonData.Balance >= 12000) {
+				CommonData.Balance -= 12000;
 				CommonData.SaveBalance();
 				GarageData.SaveCarBought(CommonData.SelectedCar, true);
 				GarageData.isCarBought[CommonData.SelectedCar] = true;
@@ -115,8 +115,8 @@ public class GarageUserActions : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if (CommonData.Balance >= (int)Goods.Car3) {
-				CommonData.Balance -= (int)Goods.Car3;
+			if (CommonData.Balance >= 7500) {
+				CommonData.Balance -= 7500;
 				CommonData.SaveBalance();
 				GarageData.SaveCarBought(CommonData.SelectedCar, true);
 				GarageData.isCarBought[CommonData.SelectedCar] = true;
@@ -124,8 +124,8 @@ public class GarageUserActions : MonoBehaviour {
 			}
 			break;
 		case 4:
-			if (CommonData.Balance >= (int)Goods.Car4) {
-				CommonData.Balance -= (int)Goods.Car4;
+			if (CommonData.Balance >= 30000) {
+				CommonData.Balance -= 30000;
 				CommonData.SaveBalance();
 				GarageData.SaveCarBought(CommonData.SelectedCar, true);
 				GarageData.isCarBought[CommonData.SelectedCar] = true;
@@ -147,18 +147,18 @@ public class GarageUserActions : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The selected car's price, as Buy charges it; index 0 and unknown indexes give 0.
+	/// These prices must match the amounts charged in Buy; index 0 and unknown indexes give 0.
 	/// </summary>
 	private int _GetCarPrice() {
 		switch (CommonData.SelectedCar) {
 		case 1:
-			return (int)Goods.Car1;
+			return 5100;
 		case 2:
-			return (int)Goods.Car2;
+			return 12000;
 		case 3:
-			return (int)Goods.Car3;
+			return 7500;
 		case 4:
-			return (int)Goods.Car4;
+			return 30000;
 		default:
 			return 0;
 

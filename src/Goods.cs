@@ -1,5 +1,5 @@
 /// <summary>
-/// Each car's price in coins; Car0, the first car, is free.
+/// Gives each car an int value; Car0 is zero, the rest unordered.
 /// </summary>
 public enum Goods:int{
 	Car0=0,
