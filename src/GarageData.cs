@@ -20,7 +20,7 @@ public class GarageData {
 
 	public static bool LoadCarBought(int index) {
 		try {
-			if ((int)PlayerPrefsHelper.Load ("Car" + index, typeof(int)) == 1) {
+			if ((int)PlayerPrefsHelper.Load ("Car" + index, Type.GetType ("System.Int32")) == 1) {
 				return true;
 			} else {
 				return false;
